@@ -4,6 +4,7 @@ public class physics : MonoBehaviour
 {
     private Rigidbody rb;
     private float step = Time.deltaTime;
+    private Vector3 currentVelocity = Vector3.zero; // SmoothDamp will update this velocity
     
     // Start is called before the first frame update
     void Start()
@@ -15,7 +16,6 @@ public class physics : MonoBehaviour
     void Update()
     {
         Vector3 stopRotation = new Vector3(0, 0, 0); // The desired angular velocity to stop rotation
-        Vector3 currentVelocity = Vector3.zero; // SmoothDamp will update this velocity
         float smoothTime = 0.2f; // Time it takes to reach targetAngularVelocity smoothly
 
         // Use SmoothDamp to smoothly stop the rotation over time

@@ -207,8 +207,8 @@ public class GameTests
     [Fact]
     public void CubeSpinDiesDown()
     {
-        Do("frames 50");
-        Assert.InRange(Get<Rigidbody>("Cube").angularVelocity.y, 0.01f, 2.5f);
+        Do("frames 10");
+        Assert.InRange(Get<Rigidbody>("Cube").angularVelocity.y, 1.5f, 2.5f);
     }
 
     [Fact]
