@@ -143,11 +143,11 @@ public class FlyCamera : MonoBehaviour
 
     private Vector3 GetBaseInput()
     {
-        Vector3 directionVelocity = new Vector3();
-        if (Input.GetKey(KeyCode.W)) directionVelocity += new Vector3(0, 0, 1);
-        if (Input.GetKey(KeyCode.S)) directionVelocity += new Vector3(0, 0, -1);
-        if (Input.GetKey(KeyCode.A)) directionVelocity += new Vector3(-1, 0, 0);
-        if (Input.GetKey(KeyCode.D)) directionVelocity += new Vector3(1, 0, 0);
+        Vector3 directionVelocity = Vector3.zero;
+        if (Input.GetKey(KeyCode.W)) directionVelocity += Vector3.forward;
+        if (Input.GetKey(KeyCode.S)) directionVelocity += Vector3.back;
+        if (Input.GetKey(KeyCode.A)) directionVelocity += Vector3.left;
+        if (Input.GetKey(KeyCode.D)) directionVelocity += Vector3.right;
 
         return directionVelocity;
     }

@@ -15,7 +15,7 @@ public class physics : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 stopRotation = new Vector3(0, 0, 0); // The desired angular velocity to stop rotation
+        Vector3 stopRotation = Vector3.zero; // The desired angular velocity to stop rotation
         float smoothTime = 0.2f; // Time it takes to reach targetAngularVelocity smoothly
 
         // Use SmoothDamp to smoothly stop the rotation over time
